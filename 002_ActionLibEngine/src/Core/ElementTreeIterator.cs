@@ -45,6 +45,13 @@ namespace ActionLib.Engine.Core
                 return true;
             }
 
+            // a root without children ends the walk: its siblings and parents are outside it
+            if (_current == _root)
+            {
+                _current = null;
+                return false;
+            }
+
             // if target is null - check sibling element. If it's present - move to it
             if (_current.next != null)
             {

@@ -1,0 +1,7 @@
+namespace ActionLib.Motion
+{
+    public interface IHasTweenManager
+    {
+        TweenManager tweenManager { get; }
+    }
+}
