@@ -16,11 +16,17 @@ namespace ActionLibTests
         {
             var pool = new WeightPool<string>(new Dictionary<string, int> { { "a", 3 }, { "b", 1 }, { "none", 0 } });
 
-            for (var round = 0; round < 50; round++)
+            var firstDraws = new HashSet<string>();
+
+            for (var round = 0; round < 100; round++)
             {
-                var draws = Enumerable.Range(0, 4).Select(i => pool.acquireObject()).OrderBy(key => key);
-                Assert.Equal(new[] { "a", "a", "a", "b" }, draws);
+                var draws = Enumerable.Range(0, 4).Select(i => pool.acquireObject()).ToList();
+                firstDraws.Add(draws[0]);
+                Assert.Equal(new[] { "a", "a", "a", "b" }, draws.OrderBy(key => key));
             }
+
+            // Every index of the round can be drawn, the last one too.
+            Assert.Contains("b", firstDraws);
         }
 
         [Fact]
