@@ -274,8 +274,8 @@ namespace ActionLib.Engine.Renderers
 		{
 			if (_childIndex>=0) {
 				// A saved index is clamped to the layer's current size, e.g. 5 in a layer of 2
-				// children inserts at 1.
-				_layer.addChildAt(_displayObject,MathUtil.claimInt(_childIndex,0,_layer.numChildren-1));
+				// children inserts at 2, on top.
+				_layer.addChildAt(_displayObject,MathUtil.claimInt(_childIndex,0,_layer.numChildren));
 			} else {
 				_layer.addChild(_displayObject);
 			}
