@@ -143,7 +143,7 @@ namespace ActionLib.Engine.Core
             var container = parent;
             while (container != engine && container != null)
             {
-                path = container.toString() + "/" + path;
+                path = container.toString() + PATH_SEPARATOR + path;
                 container = container.parent;
             }
 
