@@ -19,7 +19,7 @@ namespace ActionLib.Engine.Renderers
 		}
 
 		public SpriteResource resource {
-			get { return (SpriteResource) _sprite.resource; }
+			get { return _sprite.resource; }
 			set {
 				resetAnimation();
 				if (value == null) {
